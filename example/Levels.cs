@@ -388,6 +388,7 @@ public static class Levels {
 		m1.tips = Label("TipStart", prefabs, "Find a weapon").gameObject;
 		m1.endTips = Label("TipEnd", prefabs, "Got it").gameObject;
 		m1.daoju = Make("Medkit", scene, 0, 5, 4);
+		find.transform.FindChild("playerposition").localRotation = Quaternion.Euler(0, 20, 0);
 
 		GameObject death = Mission(scene, 2, Missionmode.DeathMode, 6);
 		missioninfo m2 = death.GetComponent<missioninfo>();
@@ -410,8 +411,8 @@ public static class Levels {
 		GameObject frozen = Mission(scene, 3, Missionmode.SceondMode, 8);
 		frozen.GetComponent<missioninfo>().rotateSpeed = 30;
 		GameObject group = Make("zombies", frozen);
-		Point(group, "zombie1", Zombiestye.sit, 2, -2, 12);
-		Point(group, "zombie2", Zombiestye.lie, 3, 2, 12);
+		Point(group, "zombie1", Zombiestye.sit, 2, 0, 12);
+		Point(group, "zombie2", Zombiestye.lie, 3, 0, 15);
 	}
 
 	// Scene 2: one zombie of each remaining style, one after another.

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Adds 100 coins after one second.
+/// Adds 100 coins after one second, stopping at 99999.
 /// </summary>
 public class CoinPickup : MonoBehaviour {
 
@@ -18,8 +18,8 @@ public class CoinPickup : MonoBehaviour {
 
         if ( Time.time - startTime > 1 ) {
             Destroy(gameObject);
-            // At 99999 or less the full 100 is added, so the total can reach 100099.
-            if ( playerstate.jinqian <= 99999 ) {
+            // From 99899 or less a full 100 always fits within 99999.
+            if ( playerstate.jinqian <= 99899 ) {
                 playerstate.jinqian += 100;
 
                 GameObject toObj = NGUITools.AddChild( GameObject.Find("UI Root (2D)/Camera/Anchor/PanelTips"), addmoney );
@@ -27,13 +27,14 @@ public class CoinPickup : MonoBehaviour {
                 toObj.GetComponent<UILabel>().text = "$+" + 100;
 
             } else {
-                // Above the cap the total is set back to 99999; the label then reads 100 minus the
-                // new total.
+                // The gain is taken before the total changes so the label shows the real amount.
+                var gained = 99999 - playerstate.jinqian;
+
                 playerstate.jinqian += 99999 - playerstate.jinqian;
 
                 GameObject toObj = NGUITools.AddChild( GameObject.Find("UI Root (2D)/Camera/Anchor/PanelTips"), addmoney );
 
-                toObj.GetComponent<UILabel>().text = "$+" + (100 - playerstate.jinqian);
+                toObj.GetComponent<UILabel>().text = "$+" + gained;
 
             }
         }

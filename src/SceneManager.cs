@@ -56,11 +56,11 @@ public class SceneManager : MonoBehaviour {
 	public Transform endlessTrans;
 	
 	/// <summary>
-	/// Reads gamemode before Start loads it from PlayerPrefs, so it uses the value left over from
-	/// the previous load, or 0 on the first load, which falls to the mode-1 key.
+	/// Reads the saved game mode first, so the scene comes from that mode's key.
 	/// </summary>
 	private void Awake () {
 		self = this;
+		gamemode =PlayerPrefs.GetInt("gameMode",1);
 	if(gamemode ==2){
 	currentScene = PlayerPrefs.GetInt("CurrentScene2",2);
 	}else{

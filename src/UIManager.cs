@@ -225,7 +225,7 @@ public class UIManager : MonoBehaviour {
 		panelSuc.gameObject.SetActive(true);
 		sucBackButton.SetActive (false);
 		sucOkButton.SetActive (false);
-		missionMessage1.text =  missionMessage[SceneManager.self.currentScene];
+		missionMessage1.text =  missionMessage[SceneManager.self.currentScene - 1];
 		successKilled.text="" + playerstate.killedzombie;
 		successMoney.text=""+playerstate.jinqian;
 	}	
@@ -339,7 +339,6 @@ public class UIManager : MonoBehaviour {
 	{
 		Adunion4Unity.Instance.showInterstitialAd ("gamegift");
 		panelGameOver.gameObject.SetActive(true);
-		// Indexed with currentScene minus one, while the success screen uses currentScene.
 		missionMessage2.text = missionMessage[SceneManager.self.currentScene - 1];
 		gameoverKilled.text= ""+playerstate.killedzombie;
 		gameoverMoney.text= ""+playerstate.jinqian;
@@ -774,7 +773,11 @@ public class UIManager : MonoBehaviour {
 			panelLV.gameObject.SetActive(false);
 			isLoading = true;
 			
-			PlayerPrefs.SetInt("CurrentScene", currentScene);
+			if(currentMode == 1){
+				PlayerPrefs.SetInt("CurrentScene", currentScene);
+			}else {
+				PlayerPrefs.SetInt("CurrentScene2", currentScene);
+			}
 			PlayerPrefs.SetInt("gameMode", currentMode);
 			
 			async = Application.LoadLevelAsync(1);

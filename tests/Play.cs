@@ -1,0 +1,58 @@
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts the example afresh on the menu with no saved progress and plays it by the
+/// example's own typed lines.
+/// </summary>
+public abstract class Play {
+	protected const string Anchor = "UI Root (2D)/Camera/Anchor/";
+	protected const string Fire = "broadcast Player/Camera/GunHolder fire";
+
+	protected Play() {
+		Levels.Register();
+		PlayerPrefs.DeleteAll();
+		foreach (FieldInfo f in typeof(playerstate).GetFields(BindingFlags.Public | BindingFlags.Static)) {
+			if (f.FieldType == typeof(int)) f.SetValue(null, 0);
+		}
+		playerstate.health = 100;
+		GameManager.isMute = false;
+		Host.Quitting = false;
+		Application.LoadLevel(0);
+		Host.Frame(1f / 60);
+	}
+
+	protected static void Do(params string[] lines) {
+		foreach (string line in lines) Program.Run(line);
+	}
+
+	protected static void Send(string message) { Do("send UI Root (2D) " + message); }
+
+	protected static GameObject Find(string path) { return GameObject.Find(path); }
+
+	protected static bool Shown(string name) { return GameObject.Find(Anchor + name) != null; }
+
+	protected static UIManager Ui { get { return Find("UI Root (2D)").GetComponent<UIManager>(); } }
+
+	// From the menu as a returning player: story or survival at a saved scene, into the game.
+	protected static void Story(int scene) {
+		PlayerPrefs.SetInt("firstplay", 1);
+		PlayerPrefs.SetInt("CurrentScene", scene);
+		Do("send UI Root (2D) MainPlay", "wait 2.1", "send UI Root (2D) CMTMan", "send UI Root (2D) StoryContinue", "send UI Root (2D) CGOk", "wait 0.2");
+	}
+
+	protected static void Survival(int scene) {
+		PlayerPrefs.SetInt("firstplay", 1);
+		PlayerPrefs.SetInt("game2ModeLock", 1);
+		PlayerPrefs.SetInt("CurrentScene2", scene);
+		Do("send UI Root (2D) MainPlay", "wait 2.1", "send UI Root (2D) CMTKulou", "send UI Root (2D) ServiveContinue", "send UI Root (2D) CGOk", "wait 0.2");
+	}
+
+	// Scene 1 of a first play, up to where mission 2 sends its first zombie.
+	protected static void ToMission2() {
+		Do("send UI Root (2D) MainPlay", "wait 2.2", "wait 17.5");
+	}
+}
