@@ -178,6 +178,7 @@ public static class Levels {
 		blink.speed = 4;
 		blink.mySprite = new UISprite[4];
 		for (int i = 0; i < 4; i++) blink.mySprite[i] = Sprite("Eye" + (i + 1), eyes);
+		for (int i = 1; i < 4; i++) blink.mySprite[i].gameObject.SetActive(false);
 		GameObject clouds = Make("Clouds", null);
 		clouds.AddComponent<Renderer>();
 		clouds.AddComponent<UVAnimation>().speed = 0.1f;
@@ -327,8 +328,8 @@ public static class Levels {
 			else {
 				info.missionList = new int[] { 1 };
 				GameObject mission = Mission(scene, 1, Missionmode.DeathMode, 2);
-				mission.GetComponent<missioninfo>().zombieNums = 1;
-				Point(mission, "zombie1", Zombiestye.walk, 0, 0, 10);
+				mission.GetComponent<missioninfo>().zombieNums = 2;
+				Point(mission, "zombie1", Zombiestye.walk, 0, 0, 10).nextzombie = Point(mission, "zombie2", Zombiestye.run, 1, 2, 14).transform;
 			}
 		}
 	}

@@ -71,6 +71,7 @@ public class GameManager : MonoBehaviour {
 				if(gameListener.enabled){
 					gameListener.enabled =false;
 					StopBackMusic();
+					backMC.clip = null;
 				}
 			}else{
 				if(!gameListener.enabled){

@@ -20,6 +20,8 @@ public abstract class Play {
 		}
 		playerstate.health = 100;
 		GameManager.isMute = false;
+		SceneManager.gamemode = 0;
+		SceneManager.playermove = false;
 		Host.Quitting = false;
 		Application.LoadLevel(0);
 		Host.Frame(1f / 60);
@@ -54,5 +56,17 @@ public abstract class Play {
 	// Scene 1 of a first play, up to where mission 2 sends its first zombie.
 	protected static void ToMission2() {
 		Do("send UI Root (2D) MainPlay", "wait 2.2", "wait 17.5");
+	}
+
+	// The two zombies of a later scene, shot as they come; then the success panel's count-up.
+	protected static void ClearScene() {
+		Do("wait 2.5", "aim Zombie1(Clone)/head", Fire, "wait 1.7", "aim Zombie2(Clone)/head", Fire, "wait 7");
+	}
+
+	// On to mission 3 of scene 1 by headshots, where its two zombies have just woken in a line.
+	protected const string Sitter = "Scenes/scene1/mission3/zombies/zombie1/Zombie3(Clone)", Lier = "Scenes/scene1/mission3/zombies/zombie2/Zombie4(Clone)";
+	protected static void ToMission3() {
+		ToMission2();
+		Do("wait 0.6", "aim Zombie1(Clone)/head", Fire, "wait 2", "aim Zombie2(Clone)/head", Fire, "wait 2", "aim Zombie5(Clone)/head", Fire, "wait 1.2");
 	}
 }
