@@ -14,7 +14,11 @@ public abstract class Play {
 
 	protected Play() {
 		Levels.Register();
+		// A load that the last test left under way ends first; its level's last frame runs too.
+		Do("wait 0.1");
 		PlayerPrefs.DeleteAll();
+		Application.LoadLevel(0);
+		Host.Frame(1f / 60);
 		foreach (FieldInfo f in typeof(playerstate).GetFields(BindingFlags.Public | BindingFlags.Static)) {
 			if (f.FieldType == typeof(int)) f.SetValue(null, 0);
 		}
@@ -23,8 +27,7 @@ public abstract class Play {
 		SceneManager.gamemode = 0;
 		SceneManager.playermove = false;
 		Host.Quitting = false;
-		Application.LoadLevel(0);
-		Host.Frame(1f / 60);
+		Time.timeScale = 1;
 	}
 
 	protected static void Do(params string[] lines) {
