@@ -34,6 +34,7 @@ public class SceneTests : Play {
 		Assert.False(SceneManager.playermove);
 		Do("wait 1.5");
 		Assert.True(SceneManager.playermove);
+		Assert.InRange(Find("Player").transform.position.z, 0.5f, 2.5f);
 		Do("wait 0.5");
 		Assert.True(Find("Scenes/scene1/Door").GetComponent<dooropen>().roting);
 		Do("wait 1");
@@ -304,6 +305,8 @@ public class GameOverAndPauseTests : Play {
 
 	[Fact]
 	public void MuteStopsTheGameMusicAndTheListener() {
+		Do("wait 0.2");
+		Assert.True(Find("GameManager").audio.isPlaying);
 		Do("send UI Root (2D) Mute", "wait 0.2");
 		Assert.False(Find("GameManager").audio.isPlaying);
 		Assert.False(Find("Player").GetComponent<AudioListener>().enabled);
