@@ -75,7 +75,7 @@ public class MenuPanelTests : Play {
 		Do("send UI Root (2D) NewStory", "send UI Root (2D) Gun3");
 		Assert.True(Shown("PanelCG/Yellow3") && !Shown("PanelCG/Yellow1"));
 		Assert.Equal(44, Ui.SpriteDam.width);
-		Send("BuyGun4");
+		Assert.Contains("nomoney", Logged("send UI Root (2D) BuyGun4"));
 		Assert.Equal(0, PlayerPrefs.GetInt("lock4"));
 		Assert.Equal(6000, playerstate.jinqian);
 		Send("BuyGun3");
@@ -147,21 +147,17 @@ public class MenuPanelTests : Play {
 
 	[Fact]
 	public void QuitAsksThenQuitsAndTheAdCallsAreLogged() {
-		var log = new System.IO.StringWriter();
-		System.Console.SetOut(log);
-		Do("send UI Root (2D) CMBBack", "send UI Root (2D) MoreGame", "send UI Root (2D) Rate", "send UI Root (2D) Quit");
+		string log = Logged("send UI Root (2D) CMBBack", "send UI Root (2D) MoreGame", "send UI Root (2D) Rate", "send UI Root (2D) Quit");
 		Assert.True(Shown("PanelExit"));
 		Send("ExitNo");
 		Assert.False(Shown("PanelExit") || Host.Quitting);
 		Do("send " + Anchor + "PanelMain/quitbutton OnClick");
 		Assert.True(Host.Quitting);
 		Host.Quitting = false;
-		Do("send UI Root (2D) Quit", "send UI Root (2D) ExitYes");
+		Assert.Contains("ad: closeBannerAd", Logged("send UI Root (2D) Quit", "send UI Root (2D) ExitYes"));
 		Assert.True(Host.Quitting);
-		System.Console.SetOut(new System.IO.StreamWriter(System.Console.OpenStandardOutput()) { AutoFlush = true });
-		Assert.Contains("ad: linkTo moregame", log.ToString());
-		Assert.Contains("ad: linkTo gamescore", log.ToString());
-		Assert.Contains("ad: showInterstitialAd gameexit", log.ToString());
-		Assert.Contains("ad: closeBannerAd", log.ToString());
+		Assert.Contains("ad: linkTo moregame", log);
+		Assert.Contains("ad: linkTo gamescore", log);
+		Assert.Contains("ad: showInterstitialAd gameexit", log);
 	}
 }

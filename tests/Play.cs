@@ -8,11 +8,14 @@ using Xunit;
 /// Each test starts the example afresh on the menu with no saved progress and plays it by the
 /// example's own typed lines.
 /// </summary>
-public abstract class Play {
+public abstract class Play : System.IDisposable {
+	static readonly System.IO.TextWriter console = System.Console.Out;
+	readonly System.IO.StringWriter output = new System.IO.StringWriter();
 	protected const string Anchor = "UI Root (2D)/Camera/Anchor/";
 	protected const string Fire = "broadcast Player/Camera/GunHolder fire";
 
 	protected Play() {
+		System.Console.SetOut(output);
 		Levels.Register();
 		// A load that the last test left under way ends first; its level's last frame runs too.
 		Do("wait 0.1");
@@ -32,6 +35,19 @@ public abstract class Play {
 
 	protected static void Do(params string[] lines) {
 		foreach (string line in lines) Program.Run(line);
+	}
+
+	// What the lines print, Debug.Log among it.
+	protected string Logged(params string[] lines) {
+		int from = output.GetStringBuilder().Length;
+		Do(lines);
+		return output.ToString().Substring(from);
+	}
+
+	// A script's exception is only logged, as in Unity; a test fails on it.
+	public void Dispose() {
+		System.Console.SetOut(console);
+		Assert.DoesNotContain("Exception", output.ToString());
 	}
 
 	protected static void Send(string message) { Do("send UI Root (2D) " + message); }

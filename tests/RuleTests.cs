@@ -90,11 +90,7 @@ public class SmallPartTests : Play {
 
 	[Fact]
 	public void TheIntroOverlaysCallTheirNextAndRemoveEachOther() {
-		var log = new System.IO.StringWriter();
-		System.Console.SetOut(log);
-		Do("send UI Root (2D) MainPlay", "wait 2.2");
-		System.Console.SetOut(new System.IO.StreamWriter(System.Console.OpenStandardOutput()) { AutoFlush = true });
-		Assert.Contains("starts", log.ToString());
+		Assert.Contains("starts", Logged("send UI Root (2D) MainPlay", "wait 2.2"));
 		Do("wait 3");
 		Assert.NotNull(Find("IntroText(Clone)"));
 		Assert.True(Shown("PanelTips/Intro2(Clone)"));

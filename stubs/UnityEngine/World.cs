@@ -47,6 +47,7 @@ namespace UnityEngine {
 		}
 
 		// Calls a method by name as Unity does for messages; an IEnumerator one runs as a coroutine.
+		// An exception is logged and the frame goes on, as in Unity.
 		internal static bool Call(MonoBehaviour b, string name, object value) {
 			MethodInfo m = Method(b.GetType(), name);
 			if (m == null) return false;
@@ -56,8 +57,8 @@ namespace UnityEngine {
 			try {
 				result = m.Invoke(b, ps.Length == 0 ? null : new object[] { arg });
 			} catch (TargetInvocationException e) {
-				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-				throw;
+				Debug.LogError(e.InnerException);
+				return true;
 			}
 			if (result is IEnumerator) b.StartCoroutine((IEnumerator)result);
 			return true;
@@ -147,7 +148,12 @@ namespace UnityEngine {
 		}
 
 		internal static bool Resume(Routine r) {
-			if (!r.body.MoveNext()) return false;
+			try {
+				if (!r.body.MoveNext()) return false;
+			} catch (Exception e) {
+				Debug.LogError(e);
+				return false;
+			}
 			r.frame = Time.frameCount;
 			object wait = r.body.Current;
 			r.until = wait is WaitForSeconds ? Time.time + ((WaitForSeconds)wait).seconds : 0;
