@@ -62,8 +62,9 @@ public static class Program {
 			case "show":
 				if (rest.Length == 0) {
 					foreach (GameObject root in Host.Roots()) Show(root, "");
-				} else if (GameObject.Find(rest) != null) {
-					Show(GameObject.Find(rest), "");
+				} else {
+					GameObject shown = GameObject.Find(rest);
+					if (shown != null) Show(shown, "");
 				}
 				foreach (string label in Host.Labels) Console.WriteLine("GUI: " + label);
 				break;

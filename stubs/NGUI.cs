@@ -32,8 +32,7 @@ public abstract class UITweener : MonoBehaviour {
 	public float duration = 1;
 	public float delay;
 	public Style style;
-	// The message sent to eventReceiver (this object when unset) once the tween has finished.
-	public GameObject eventReceiver;
+	// The message sent to this object once the tween has finished.
 	public string callWhenFinished;
 	float elapsed;
 
@@ -45,7 +44,7 @@ public abstract class UITweener : MonoBehaviour {
 		if (factor < 1) return;
 		enabled = false;
 		if (!string.IsNullOrEmpty(callWhenFinished)) {
-			(eventReceiver != null ? eventReceiver : gameObject).SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
+			SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 

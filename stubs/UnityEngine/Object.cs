@@ -97,7 +97,7 @@ namespace UnityEngine {
 		}
 		public T[] GetComponentsInChildren<T>() where T : class {
 			List<T> found = new List<T>();
-			foreach (GameObject go in World.Tree(this, true)) {
+			foreach (GameObject go in World.Tree(this)) {
 				foreach (Component c in go.components) if (!c.destroyed && c is T) found.Add(c as T);
 			}
 			return found.ToArray();
@@ -112,7 +112,7 @@ namespace UnityEngine {
 		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
 		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) {
-			World.Send(World.Tree(this, true), methodName, value, options);
+			World.Send(World.Tree(this), methodName, value, options);
 		}
 		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) {
 			List<GameObject> chain = new List<GameObject>();

@@ -24,12 +24,12 @@ namespace UnityEngine {
 
 		internal static List<GameObject> Roots() { return objects.FindAll(o => o.transform.parent == null); }
 
-		// The object and its descendants, depth first; only the active ones when asked.
-		internal static List<GameObject> Tree(GameObject go, bool activeOnly) {
+		// The object and its active descendants, depth first.
+		internal static List<GameObject> Tree(GameObject go) {
 			List<GameObject> list = new List<GameObject>();
-			if (activeOnly && !go.activeInHierarchy) return list;
+			if (!go.activeInHierarchy) return list;
 			list.Add(go);
-			foreach (Transform c in go.transform.children.ToArray()) list.AddRange(Tree(c.gameObject, activeOnly));
+			foreach (Transform c in go.transform.children.ToArray()) list.AddRange(Tree(c.gameObject));
 			return list;
 		}
 
@@ -82,7 +82,7 @@ namespace UnityEngine {
 		// Awake and OnEnable for the behaviours that the object's activation has woken.
 		internal static void Activate(GameObject go) {
 			if (building) return;
-			foreach (GameObject o in Tree(go, true)) {
+			foreach (GameObject o in Tree(go)) {
 				foreach (Component c in o.components.ToArray()) {
 					if (c is MonoBehaviour && !c.destroyed && o.activeInHierarchy) Wake((MonoBehaviour)c);
 				}
