@@ -133,8 +133,8 @@ public static class Levels {
 		ui.gameoverMoney = Label("Money", over);
 		ui.GameOverAchMoney = Label("AchievementMoney", over);
 		ui.GameOverAchParent = Make("Achievements", over);
-		ui.OverBackButton = Make("ButtonBack", over);
-		ui.OverOkButton = Make("ButtonOk", over);
+		ui.OverBackButton = Hidden(Make("ButtonBack", over));
+		ui.OverOkButton = Hidden(Make("ButtonOk", over));
 		for (int i = 0; i < 17; i++) ui.missionMessage[i] = "Scene " + (i + 1) + " cleared";
 
 		ui.loading = Sprite("Bar", ui.panelLoading.gameObject);
@@ -160,7 +160,7 @@ public static class Levels {
 			ui.achieveSprite[i] = Make("AchievementIcon" + i, prefabs);
 			ui.achieveMoney[i] = 100 * (i + 1);
 		}
-		ui.combosUI = Make("Combo", prefabs);
+		ui.combosUI = Popup("Combo");
 		Label("Labelcombo", ui.combosUI);
 		ui.missUI = Popup("Miss");
 		ui.missUI.GetComponent<UILabel>().text = "miss";
@@ -361,7 +361,7 @@ public static class Levels {
 		intro2.names = new string[] { "Intro1(Clone)" };
 		info.sceneDonghua = new GameObject[] { intro.gameObject, intro2.gameObject };
 		info.sceneEndDonghua = new GameObject[] { Overlay("Ending1", 2, "Destroyself").gameObject };
-		Make("Poster", scene).AddComponent<HideInScene>().hideAfterScene = 2;
+		Make("Poster", info.sceneObject).AddComponent<HideInScene>().hideAfterScene = 2;
 
 		GameObject door = Make("Door", scene, 1, 4, 4);
 		Clips(door, 1, "Take 001");
@@ -395,9 +395,9 @@ public static class Levels {
 		missioninfo m2 = death.GetComponent<missioninfo>();
 		m2.zombieNums = 3;
 		m2.isRun = true;
-		m2.camerasquat = true;
 		m2.sceneAnm = gate;
-		m2.endAchievement = Label("8", prefabs, "achievement").gameObject;
+		m2.endAchievement = Popup("8");
+		m2.endAchievement.GetComponent<UILabel>().text = "achievement";
 		zombieinfo z1 = Point(death, "zombie1", Zombiestye.walk, 0, -3, 14);
 		GameObject line = Make("line", z1.gameObject);
 		line.transform.position = Vector3.zero;
@@ -410,7 +410,9 @@ public static class Levels {
 		z2.nextzombie = z3.transform;
 
 		GameObject frozen = Mission(scene, 3, Missionmode.SceondMode, 8);
-		frozen.GetComponent<missioninfo>().rotateSpeed = 30;
+		missioninfo m3 = frozen.GetComponent<missioninfo>();
+		m3.rotateSpeed = 30;
+		m3.camerasquat = true;
 		GameObject group = Make("zombies", frozen);
 		Point(group, "zombie1", Zombiestye.sit, 2, 0, 12);
 		Point(group, "zombie2", Zombiestye.lie, 3, 0, 15);

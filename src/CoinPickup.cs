@@ -27,10 +27,10 @@ public class CoinPickup : MonoBehaviour {
                 toObj.GetComponent<UILabel>().text = "$+" + 100;
 
             } else {
-                // The gain is taken before the total changes so the label shows the real amount.
-                var gained = 99999 - playerstate.jinqian;
+                // Only what is left up to 99999: nothing at or above it, so the label shows +0.
+                var gained = playerstate.jinqian < 99999 ? 99999 - playerstate.jinqian : 0;
 
-                playerstate.jinqian += 99999 - playerstate.jinqian;
+                playerstate.jinqian += gained;
 
                 GameObject toObj = NGUITools.AddChild( GameObject.Find("UI Root (2D)/Camera/Anchor/PanelTips"), addmoney );
 

@@ -7,7 +7,7 @@ public class SceneTests : Play {
 		Do("send UI Root (2D) MainPlay", "wait 2.2");
 		Assert.True(Shown("PanelTips/Intro1(Clone)"));
 		Do("wait 5.5");
-		Assert.True(Find("World/hospital") != null);
+		Assert.True(Find("World/hospital/Poster") != null);
 		Assert.Equal(new Vector3(0, 5.5f, 0).ToString(), Find("Player").transform.position.ToString());
 		Assert.Equal("music1", Find("GameManager").audio.clip.name);
 		Assert.True(Find("GameManager").audio.isPlaying);
@@ -181,12 +181,16 @@ public class ShootingTests : Play {
 
 public class MissionEndTests : Play {
 	[Fact]
-	public void SceondModeSpawnsFrozenZombiesAndWakesThemOnArrival() {
+	public void SceondModeSpawnsFrozenZombiesAndWakesThemAfterTheSquat() {
 		ToMission2();
 		Do("wait 0.6", "aim Zombie1(Clone)/head", Fire, "wait 2", "aim Zombie2(Clone)/head", Fire, "wait 2", "aim Zombie5(Clone)/head", Fire, "wait 0.3");
+		Assert.True(Shown("PanelTips/8(Clone)"));
 		Assert.False(Find(Sitter).GetComponent<ZombieMovement>().isActive);
 		Assert.False(Find(Sitter + "/head").GetComponent<headshot>().isActive);
 		Do("wait 0.9");
+		Assert.Equal(PlayerState.Squat, playerstate.mPlayerState);
+		Assert.False(Find(Sitter).GetComponent<ZombieMovement>().isActive);
+		Do("wait 2");
 		Assert.True(Find(Sitter).GetComponent<ZombieMovement>().isActive);
 		Assert.True(Find(Lier + "/head").GetComponent<headshot>().isActive);
 		Assert.Equal(2, SceneManager.ZombieNum);
@@ -205,7 +209,6 @@ public class MissionEndTests : Play {
 	[Fact]
 	public void TheLastZombieEndsTheSceneWithItsEndingAndTheSuccessPanel() {
 		ToMission3();
-		Assert.True(Shown("PanelTips/8(Clone)"));
 		Do("send Player/Camera/GunHolder changegun", "aim " + Lier + "/head", Fire, "wait 0.2");
 		Assert.Equal(2, PlayerPrefs.GetInt("CurrentScene"));
 		int reward = 0;
@@ -257,7 +260,7 @@ public class MissionEndTests : Play {
 		Survival(1);
 		Assert.Equal(1, SceneManager.self.currentScene);
 		Assert.True(Shown("PanelTips/Black(Clone)"));
-		Assert.Null(Find("Scenes/scene1/Poster"));
+		Assert.Null(Find("World/hospital/Poster"));
 		Do("wait 1.5");
 		Assert.False(Shown("PanelTips/TipStart(Clone)"));
 		Assert.True(SceneManager.playermove);

@@ -86,6 +86,6 @@ public abstract class Play : System.IDisposable {
 	protected const string Sitter = "Scenes/scene1/mission3/zombies/zombie1/Zombie3(Clone)", Lier = "Scenes/scene1/mission3/zombies/zombie2/Zombie4(Clone)";
 	protected static void ToMission3() {
 		ToMission2();
-		Do("wait 0.6", "aim Zombie1(Clone)/head", Fire, "wait 2", "aim Zombie2(Clone)/head", Fire, "wait 2", "aim Zombie5(Clone)/head", Fire, "wait 1.2");
+		Do("wait 0.6", "aim Zombie1(Clone)/head", Fire, "wait 2", "aim Zombie2(Clone)/head", Fire, "wait 2", "aim Zombie5(Clone)/head", Fire, "wait 3.2");
 	}
 }

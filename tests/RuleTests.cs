@@ -46,6 +46,9 @@ public class PickupTests : Play {
 		Assert.Equal(99999, playerstate.jinqian);
 		Assert.Equal("health+5", Pick(2));
 		Assert.Equal(100, playerstate.health);
+		playerstate.jinqian = 100050;
+		Assert.Equal("$+0", Pick(1));
+		Assert.Equal(100050, playerstate.jinqian);
 	}
 }
 
@@ -115,6 +118,7 @@ public class SmallPartTests : Play {
 		Story(2);
 		Do("wait 6.5");
 		Assert.True(Find("Scenes/scene2/Cabinet").animation.IsPlaying("Take 001"));
+		Assert.Null(Find("World/hospital/Poster"));
 		Assert.NotNull(Find("Zombie2(Clone)"));
 	}
 
