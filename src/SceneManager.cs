@@ -472,7 +472,8 @@ public class SceneManager : MonoBehaviour {
 		zombieList.Add(zo);
 		// Each zombie info points to the next one and its delay, forming a chain that ends when
 		// nextzombie is null.
-		Invoke("GenerateZombie",nTime);
+		if(nextzombie != null)
+			Invoke("GenerateZombie",nTime);
 	}
 	
 	void GenerateZombie(){

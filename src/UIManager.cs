@@ -574,7 +574,7 @@ public class UIManager : MonoBehaviour {
 		if (PlayerPrefs.GetInt("CurrentScene2", 1) > 17) {
 			currentScene = 1;
 		}else
-			currentScene = PlayerPrefs.GetInt("CurrentScene2", 2);
+			currentScene = PlayerPrefs.GetInt("CurrentScene2", 1);
 		ShowGunData ();
 	}
 
@@ -884,8 +884,9 @@ public class UIManager : MonoBehaviour {
 	}
 
 	public void UpGrade(){
-		// Upgrading needs the gun to be owned, checked through its lock key.
-		if (PlayerPrefs.GetInt("lock" + selecetIndex , 0) == 0) {
+		// Upgrading needs the gun to be owned, checked through its lock key; as in initGuns, the
+		// first two guns are owned when their key is missing.
+		if (PlayerPrefs.GetInt("lock" + selecetIndex , selecetIndex < 3 ? 1 : 0) == 0) {
 			Debug.Log("lock" + selecetIndex);
 			return;
 		}

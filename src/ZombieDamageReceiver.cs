@@ -329,7 +329,7 @@ public class ZombieDamageReceiver : MonoBehaviour {
 		}
 		
 		//remove death zombie from the list
-		if(damageSource == 1){
+		if(damageSource != 2){
 			SceneManager.zombieList.Remove(gameObject);
 		}
 		

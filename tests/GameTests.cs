@@ -78,6 +78,7 @@ public class ShootingTests : Play {
 	public void AHeadshotKillsAMissShowsAndAnEmptyClipReloads() {
 		Do("aim Zombie1(Clone)/head", Fire);
 		Assert.True(Find("Zombie1(Clone)").GetComponent<ZombieDamageReceiver>().isDead);
+		Assert.False(SceneManager.zombieList.Contains(Find("Zombie1(Clone)")));
 		Assert.Equal(1, playerstate.headshot);
 		Assert.True(Shown("PanelTips/HeadShot(Clone)"));
 		Assert.True(Find("Player/Camera/GunHolder/gun1/Flash").GetComponent<Light>().intensity > 0);

@@ -53,6 +53,8 @@ public class MenuPanelTests : Play {
 
 	[Fact]
 	public void NewAndContinuedGamesOpenTheGunPanelAtTheirScene() {
+		Send("ServiveContinue");
+		Assert.Equal(1, Ui.currentScene);
 		PlayerPrefs.SetInt("CurrentScene", 5);
 		PlayerPrefs.SetInt("CurrentScene2", 3);
 		Do("send UI Root (2D) CMTMan", "send UI Root (2D) StoryContinue");
@@ -98,13 +100,12 @@ public class MenuPanelTests : Play {
 
 	[Fact]
 	public void UpgradePanelSlidesPaysAndRefuses() {
-		PlayerPrefs.SetInt("lock1", 1);
 		playerstate.jinqian = 1000;
-		Do("send UI Root (2D) NewStory", "send UI Root (2D) CGUpGrade", "send UI Root (2D) nextCar", "wait 0.6");
-		Assert.Equal(-600, Ui.guns.transform.position.x, 1);
+		Do("send UI Root (2D) NewStory", "send UI Root (2D) CGUpGrade", "send UI Root (2D) nextCar", "send UI Root (2D) nextCar", "wait 0.6");
+		Assert.Equal(-1200, Ui.guns.transform.position.x, 1);
 		Send("UpGrade");
-		Assert.Equal(1, PlayerPrefs.GetInt("gun1level", 1));
-		Do("send UI Root (2D) prevCar", "send UI Root (2D) UpGrade");
+		Assert.Equal(1, PlayerPrefs.GetInt("gun2level", 1));
+		Do("send UI Root (2D) prevCar", "send UI Root (2D) prevCar", "send UI Root (2D) UpGrade");
 		Assert.Equal(2, PlayerPrefs.GetInt("gun0level"));
 		Assert.Equal(900, playerstate.jinqian);
 		Assert.Equal("$200", Ui.lvupMoney.text);
