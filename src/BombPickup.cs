@@ -24,7 +24,7 @@ public class BombPickup : MonoBehaviour {
 
                 GameObject toObj = NGUITools.AddChild( GameObject.Find("UI Root (2D)/Camera/Anchor/PanelTips"), addbomb );
 
-                toObj.GetComponent<UILabel>().text = "bomb+" + 1;
+                toObj.GetComponent<UILabel>().text = "bomb+1";
 
             }
         }

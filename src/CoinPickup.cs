@@ -24,7 +24,7 @@ public class CoinPickup : MonoBehaviour {
 
                 GameObject toObj = NGUITools.AddChild( GameObject.Find("UI Root (2D)/Camera/Anchor/PanelTips"), addmoney );
 
-                toObj.GetComponent<UILabel>().text = "$+" + 100;
+                toObj.GetComponent<UILabel>().text = "$+100";
 
             } else {
                 // Only what is left up to 99999: nothing at or above it, so the label shows +0.

@@ -24,9 +24,9 @@ public class GunLook : MonoBehaviour {
 
     public int gunNums = 3;
 
-    public UnityEngine.GameObject firecross;
+    public GameObject firecross;
 
-    public UnityEngine.GameObject withGun;
+    public GameObject withGun;
     public float minimumX = -50F;
     public float maximumX = 50F;
     public float minimumY = -50F;

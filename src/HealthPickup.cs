@@ -25,7 +25,7 @@ public class HealthPickup : MonoBehaviour {
 
                 GameObject toObj =  NGUITools.AddChild( GameObject.Find("UI Root (2D)/Camera/Anchor/PanelTips"), addhealth );
 
-                toObj.GetComponent<UILabel>().text = "health+" + 10;
+                toObj.GetComponent<UILabel>().text = "health+10";
 
             }
             else {

@@ -314,9 +314,8 @@ public class SceneManager : MonoBehaviour {
 	camerask =  curMission.GetComponent<missioninfo>().camerashake;
 	currentMode = curMission.GetComponent<missioninfo>().myMode;
 	if(gamemode ==1){
-		if((bool)curMission.GetComponent<missioninfo>().sceneAnm){	//检测场景动画
-			GameObject a = curMission.GetComponent<missioninfo>().sceneAnm;
-			sceneA = a.GetComponent<Animation>();
+		if(curMission.GetComponent<missioninfo>().sceneAnm){	//检测场景动画
+			sceneA = curMission.GetComponent<missioninfo>().sceneAnm.GetComponent<Animation>();
 			
 		}else{
 			sceneA = null;
@@ -325,7 +324,7 @@ public class SceneManager : MonoBehaviour {
 			sceneA = null;
 		}
 		if(gamemode ==1){
-		if((bool)curMission.GetComponent<missioninfo>().tips){		//显示任务提示的UI
+		if(curMission.GetComponent<missioninfo>().tips){		//显示任务提示的UI
 			startTips = NGUITools.AddChild(tipsParent,curMission.GetComponent<missioninfo>().tips);
 			showTips();
 		}
@@ -369,7 +368,7 @@ public class SceneManager : MonoBehaviour {
 			Invoke("sceneshowgun",1);
 		}
 		if(gamemode ==1){
-		if((bool)curMission.GetComponent<missioninfo>().endTips){
+		if(curMission.GetComponent<missioninfo>().endTips){
 			endTips = NGUITools.AddChild(tipsParent,curMission.GetComponent<missioninfo>().endTips);
 			showEndTips();
 		}
@@ -379,7 +378,7 @@ public class SceneManager : MonoBehaviour {
 	}else{
 		endTips = null;
 	}
-			if((bool)curMission.GetComponent<missioninfo>().endAchievement){
+			if(curMission.GetComponent<missioninfo>().endAchievement){
 			// The achievement prefab's name must parse as an integer, or int.Parse throws.
 			finishAchiev.Add(int.Parse(curMission.GetComponent<missioninfo>().endAchievement.name));
 			endAchievement = NGUITools.AddChild(tipsParent,curMission.GetComponent<missioninfo>().endAchievement);
@@ -388,7 +387,7 @@ public class SceneManager : MonoBehaviour {
 		else{
 			endAchievement = null;
 		}
-		if((bool)curMission.GetComponent<missioninfo>().daoju){
+		if(curMission.GetComponent<missioninfo>().daoju){
 			curMission.GetComponent<missioninfo>().daoju.SetActive(false);
 		}
 		totalZombieNum = 0;

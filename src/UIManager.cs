@@ -191,7 +191,7 @@ public class UIManager : MonoBehaviour {
 	}
 
 	public void  ShowAchievementUI(int id){
-		GameObject o =  (GameObject)NGUITools.AddChild(achievParent, achievementUI[id]);
+		NGUITools.AddChild(achievParent, achievementUI[id]);
 	}
 
 	//Main Panel button
@@ -235,7 +235,7 @@ public class UIManager : MonoBehaviour {
 		// the next one.
 		if (SceneManager.finishAchiev.Count >0) {
 			for(int i =0 ; i < SceneManager.finishAchiev.Count ; i++){
-				sucAchMoney.text=""+0;
+				sucAchMoney.text="0";
 				AchID=(int)SceneManager.finishAchiev[i];
 				
 				AddAchieveUI((int)SceneManager.finishAchiev[i]);
@@ -245,10 +245,10 @@ public class UIManager : MonoBehaviour {
 			}
 		}else{
 			if (GameManager.State != GameState.GameOver) {
-				sucAchMoney.text="+"+0;
+				sucAchMoney.text="+0";
 			}
 			else {
-				GameOverAchMoney.text="+"+0;	
+				GameOverAchMoney.text="+0";	
 			}
 		}
 		
@@ -276,9 +276,9 @@ public class UIManager : MonoBehaviour {
 	//add success achiev UI
 	public void AddAchieveUI(int id){
 		if (GameManager.State != GameState.GameOver) {
-			GameObject o =  (GameObject)NGUITools.AddChild(sucAchParent, achieveSprite[id]);
+			NGUITools.AddChild(sucAchParent, achieveSprite[id]);
 		}else{
-		GameObject o =  (GameObject)NGUITools.AddChild(GameOverAchParent, achieveSprite[id]);
+		NGUITools.AddChild(GameOverAchParent, achieveSprite[id]);
 			}
 	}
 	
@@ -806,7 +806,7 @@ public class UIManager : MonoBehaviour {
 			GameObject gun = guns.transform.FindChild("gun"+(i+1)).gameObject;
 			// Guns sit 600 units apart; tweenGun moves the parent by the same step to centre the
 			// selection.
-			gun.transform.localPosition = new Vector3(0+600 * i,0,0);
+			gun.transform.localPosition = new Vector3(600 * i,0,0);
 			// The first two guns count as unlocked when their key is missing (default 1); the
 			// others count as locked (default 0).
 			if(i < 2){
@@ -845,10 +845,7 @@ public class UIManager : MonoBehaviour {
 	}
 	
 	public void tweenGun(){
-		GameObject parent = GameObject.Find ("Guns");
 		int totalgun = guns.transform.childCount;
-		
-		GameObject currentCar=null;
 		
 		// Clamped so the index never passes the number of gun children.
 		if(selecetIndex > totalgun){
@@ -904,7 +901,7 @@ public class UIManager : MonoBehaviour {
 	}
 
 	public void showcombos(  ){
-		GameObject o =  (GameObject)NGUITools.AddChild(GameObject.Find("UI Root (2D)/Camera/Anchor/PanelTips"), combosUI);
+		GameObject o =  NGUITools.AddChild(GameObject.Find("UI Root (2D)/Camera/Anchor/PanelTips"), combosUI);
 		o.transform.localPosition = new Vector3(565.2599f,565.2599f , 0);
 
 		o.transform.FindChild("Labelcombo").GetComponent<UILabel>().text = ""+playerstate.combos;
@@ -912,7 +909,7 @@ public class UIManager : MonoBehaviour {
 
 	//miss 
 	public void ShowMiss(){
-		GameObject o =  (GameObject)NGUITools.AddChild(GameObject.Find("UI Root (2D)/Camera/Anchor/PanelTips"), missUI);
+		NGUITools.AddChild(GameObject.Find("UI Root (2D)/Camera/Anchor/PanelTips"), missUI);
 		// A miss resets both combo counters.
 		playerstate.combos = 0;
 		playerstate.comboheadshot = 0;

@@ -387,6 +387,6 @@ public class ZombieDamageReceiver : MonoBehaviour {
 	
 	void blood () {
 		
-		Instantiate(deadparticles,new Vector3(transform.position.x,transform.position.y,transform.position.z),deadparticles.transform.rotation);
+		Instantiate(deadparticles,transform.position,deadparticles.transform.rotation);
 	}
 }

@@ -342,8 +342,7 @@ public class ZombieMovement : MonoBehaviour {
 	/// throws on .position.
 	/// </summary>
 	Vector3 getposition (int i) {
-		Vector3 targetPos = line.transform.FindChild("p"+(i+1)).position;
-		return targetPos;
+		return line.transform.FindChild("p"+(i+1)).position;
 	}
 	
 	void movetrue(){

@@ -20,7 +20,7 @@ public class dooropen : MonoBehaviour {
             if (!isopen) {
                 roting = true;
             }
-            Debug.Log("" + gameObject.name);
+            Debug.Log(gameObject.name);
         }
     }
 

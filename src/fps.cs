@@ -9,17 +9,13 @@ public class fps : MonoBehaviour {
     private float nowframe;
     private static float accum = 0;
     void printFrame() {
-        float frameRate = 0;
-
         timeleft -= Time.deltaTime;
         // Scaling by timeScale reports game-time rate, so a paused game reads zero.
         accum += (Time.timeScale / Time.deltaTime);
         ++frames;
 
         if (timeleft <= 0) {
-            frameRate = (accum / frames);
-
-            nowframe = frameRate;
+            nowframe = accum / frames;
 
             timeleft = 0.5f;
             accum = 0;
@@ -33,6 +29,6 @@ public class fps : MonoBehaviour {
     }
 
     void OnGUI() {
-        GUI.Label(new Rect(10, 10, 100, 100), "" + nowframe.ToString("f2"));
+        GUI.Label(new Rect(10, 10, 100, 100), nowframe.ToString("f2"));
     }
 }

@@ -57,13 +57,11 @@ public class throwknife : MonoBehaviour {
 	
 	void getknife () {
 		
-		rantarget = new Vector3(player.position.x,player.position.y,player.position.z);
+		rantarget = player.position;
 		direction1 = rantarget-knifepoint.position;
 		 
 		Quaternion rotation = Quaternion.LookRotation(direction1);
-		Rigidbody clones;
-		
-		clones = (Rigidbody)Instantiate(knife,knifepoint.position,rotation);
+		Rigidbody clones = (Rigidbody)Instantiate(knife,knifepoint.position,rotation);
 		// Velocity is 30% of the offset per second, so the knife covers the straight-line distance
 		// in about 3.3s, before gravity.
 		clones.velocity = new Vector3(direction1.x*0.3f,direction1.y*0.3f,direction1.z*0.3f);
