@@ -17,7 +17,7 @@ public class FadeLightInstant : MonoBehaviour {
 
     private Color color;
 
-    private bool active1;
+    private bool activated;
 
     void Start() {
 
@@ -31,7 +31,7 @@ public class FadeLightInstant : MonoBehaviour {
 
     void Update() {
 
-        if ( active1 == false )return;
+        if ( activated == false )return;
 
         if ( delay > 0.0 ) {
 
@@ -50,7 +50,7 @@ public class FadeLightInstant : MonoBehaviour {
 
         intensity = light.intensity;
 
-        active1 = true;
+        activated = true;
 
         if ( fadeTime > 0.0 ) {
             fadeSpeed = intensity / fadeTime;

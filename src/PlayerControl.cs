@@ -13,7 +13,7 @@ public class PlayerControl : MonoBehaviour {
 	void Update () {
 		if(GameManager.State != GameState.Run || !SceneManager.playermove) return;
 		float speed = playerstate.mPlayerState == PlayerState.Run ? runSpeed : walkSpeed;
-		transform.position = Vector3.MoveTowards(transform.position, SceneManager.playpositin, speed * Time.deltaTime);
+		transform.position = Vector3.MoveTowards(transform.position, SceneManager.playposition, speed * Time.deltaTime);
 		transform.rotation = Quaternion.Slerp(transform.rotation, SceneManager.playrotation, rotateSpeed * Time.deltaTime);
 	}
 }

@@ -20,7 +20,7 @@ public class SceneManager : MonoBehaviour {
 
 	public static Missionmode currentMode;
 	
-	private bool camerask;
+	private bool cameraShake;
 	float nTime;
 	
 	Transform nextzombie;
@@ -28,7 +28,7 @@ public class SceneManager : MonoBehaviour {
 	public static bool playermove;
 
 	public GameObject player;
-	public static Vector3 playpositin;
+	public static Vector3 playposition;
 	public static Quaternion playrotation;
 	
 	float tTime;
@@ -109,7 +109,7 @@ public class SceneManager : MonoBehaviour {
 			{
 				// The scene animation starts within 1 unit of the target; clearing sceneA makes it
 				// fire only once per mission.
-				if(Vector3.Distance(player.transform.position,playpositin)<1)
+				if(Vector3.Distance(player.transform.position,playposition)<1)
 				{
 					sceneA.SendMessage("PlayAnimation",SendMessageOptions.DontRequireReceiver);
 					sceneA=null;
@@ -119,13 +119,13 @@ public class SceneManager : MonoBehaviour {
 			
 			// Arrival means within 0.05 units. Only then does playermove clear, the player stop,
 			// and each zombie retarget.
-			if(playermove&&Vector3.Distance(player.transform.position,playpositin)<0.05f){
+			if(playermove&&Vector3.Distance(player.transform.position,playposition)<0.05f){
 				
 				
 				playermove = false;
 				playerstate.mPlayerState = PlayerState.Stop;
 				
-				if(camerask)
+				if(cameraShake)
 					player.animation.Play("leftright");
 				
 				if(curMission.GetComponent<missioninfo>().camerasquat)
@@ -133,7 +133,7 @@ public class SceneManager : MonoBehaviour {
 				
 				if(currentMode == Missionmode.SceondMode && curMission.GetComponent<missioninfo>().sceondScene ==2){
 					float delayTime = 0;
-					if(camerask)
+					if(cameraShake)
 						delayTime += 2;
 					if(curMission.GetComponent<missioninfo>().camerasquat)
 						delayTime+=2;
@@ -144,7 +144,7 @@ public class SceneManager : MonoBehaviour {
 					// In find mode the mission's waittime is the base delay, for example waittime
 					// 3 plus a shake gives 5 seconds.
 					float delayTime = curMission.GetComponent<missioninfo>().waittime;
-					if(camerask)
+					if(cameraShake)
 						delayTime += 2;
 					if(curMission.GetComponent<missioninfo>().camerasquat)
 					   delayTime+=2;
@@ -311,7 +311,7 @@ public class SceneManager : MonoBehaviour {
 	// Mission children are named "mission" plus an entry from missionlist, so that list holds
 	// suffixes, not array positions.
 	curMission = scene.transform.FindChild("mission"+missionlist[curMisNum]);
-	camerask =  curMission.GetComponent<missioninfo>().camerashake;
+	cameraShake =  curMission.GetComponent<missioninfo>().camerashake;
 	currentMode = curMission.GetComponent<missioninfo>().myMode;
 	if(gamemode ==1){
 		if(curMission.GetComponent<missioninfo>().sceneAnm){	//检测场景动画
@@ -334,7 +334,7 @@ public class SceneManager : MonoBehaviour {
 	}else{
 		startTips = null;
 	}
-			playpositin = new Vector3(curMission.FindChild("playerposition").transform.position.x,player.transform.position.y,curMission.FindChild("playerposition").transform.position.z);
+			playposition = new Vector3(curMission.FindChild("playerposition").transform.position.x,player.transform.position.y,curMission.FindChild("playerposition").transform.position.z);
 			playrotation= curMission.FindChild("playerposition").transform.rotation;
 		// Rotation speed is clamped to the range 1 to 20; for example a configured 30 becomes 20.
 		player.GetComponent<PlayerControl>().rotateSpeed=Mathf.Clamp(curMission.GetComponent<missioninfo>().rotateSpeed,1,20);
@@ -428,9 +428,9 @@ public class SceneManager : MonoBehaviour {
 		// with head checks off, under their points; the next call activates them and counts them.
 		if(curMission.GetComponent<missioninfo>().sceondScene ==1){	//实例化需要的僵尸
 			curMission.GetComponent<missioninfo>().sceondScene = 2;
-			Transform rpoin = curMission.transform.FindChild("zombies").transform;
-			for(int i=1;i<=rpoin.childCount;i++){
-				Transform point = rpoin.FindChild("zombie"+i);
+			Transform points = curMission.transform.FindChild("zombies").transform;
+			for(int i=1;i<=points.childCount;i++){
+				Transform point = points.FindChild("zombie"+i);
 				int t = point.gameObject.GetComponent<zombieinfo>().zombietype;
 				GameObject zo = (GameObject)Instantiate(zombies[t],point.position,point.rotation);
 				GetOneZombie(point,zo);
@@ -445,18 +445,18 @@ public class SceneManager : MonoBehaviour {
 			}
 		}else{	//改变僵尸的状态
 			curMission.GetComponent<missioninfo>().sceondScene = 1;
-			Transform rpoin = curMission.transform.FindChild("zombies").transform;
+			Transform points = curMission.transform.FindChild("zombies").transform;
 			// Expects children named zombie1 up to zombieN with no gaps, each holding the spawned
 			// zombie as its first child.
-			for(int i=1;i<=rpoin.childCount;i++){
-				Transform point = rpoin.FindChild("zombie"+i);
+			for(int i=1;i<=points.childCount;i++){
+				Transform point = points.FindChild("zombie"+i);
 				point = point.GetChild(0);
 				zombieList.Add(point.gameObject);
 				point.gameObject.GetComponent<ZombieMovement>().isActive = true;
 				point.gameObject.GetComponent<ZombieDamageReceiver>().isActive = true;
 				point.gameObject.BroadcastMessage("HeadActiveT");
 			}
-			ZombieNum = rpoin.childCount;
+			ZombieNum = points.childCount;
 		}
 	}
 	
@@ -476,15 +476,15 @@ public class SceneManager : MonoBehaviour {
 	}
 	
 	void GenerateZombie(){
-		Transform third = nextzombie;
-		int t = third.gameObject.GetComponent<zombieinfo>().zombietype;
-		GameObject zo = (GameObject)Instantiate(zombies[t],third.position,third.rotation);
-		GetOneZombie(third,zo);
+		Transform point = nextzombie;
+		int t = point.gameObject.GetComponent<zombieinfo>().zombietype;
+		GameObject zo = (GameObject)Instantiate(zombies[t],point.position,point.rotation);
+		GetOneZombie(point,zo);
 		zo.SetActive(true);
 		zombieList.Add(zo);
 		if(nextzombie.gameObject.GetComponent<zombieinfo>().nextzombie !=  null){
-			nextzombie = third.gameObject.GetComponent<zombieinfo>().nextzombie;
-			nTime = third.gameObject.GetComponent<zombieinfo>().nexttime;
+			nextzombie = point.gameObject.GetComponent<zombieinfo>().nextzombie;
+			nTime = point.gameObject.GetComponent<zombieinfo>().nexttime;
 			Invoke("GenerateZombie",nTime);
 		}else{
 			CancelInvoke("GenerateZombie");

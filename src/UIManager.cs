@@ -86,7 +86,7 @@ public class UIManager : MonoBehaviour {
 	public UISprite SpriteAm=null;
 	public UISprite SpriteRt=null;
 	public GameObject guns;
-	int selecetIndex;
+	int selectIndex;
 	int totalGuns;
 
 	//LV gun
@@ -796,8 +796,8 @@ public class UIManager : MonoBehaviour {
 
 	void initGuns()
 	{
-		// selecetIndex is one-based, matching currentGun.
-		selecetIndex = currentGun;
+		// selectIndex is one-based, matching currentGun.
+		selectIndex = currentGun;
 		tweenGun ();
 
 		totalGuns = guns.transform.childCount;
@@ -827,9 +827,9 @@ public class UIManager : MonoBehaviour {
 	}
 
 	public void nextCar(){
-		if(selecetIndex < totalGuns){
+		if(selectIndex < totalGuns){
 			
-			selecetIndex ++ ;
+			selectIndex ++ ;
 
 			tweenGun ();
 		}
@@ -838,8 +838,8 @@ public class UIManager : MonoBehaviour {
 	
 	public void prevCar(){
 
-		if(selecetIndex > 1){
-			selecetIndex -- ;
+		if(selectIndex > 1){
+			selectIndex -- ;
 			tweenGun ();
 		}
 	}
@@ -848,16 +848,16 @@ public class UIManager : MonoBehaviour {
 		int totalgun = guns.transform.childCount;
 		
 		// Clamped so the index never passes the number of gun children.
-		if(selecetIndex > totalgun){
-			selecetIndex = totalgun;
+		if(selectIndex > totalgun){
+			selectIndex = totalgun;
 		}
 
-		currentGun = selecetIndex;
+		currentGun = selectIndex;
 		ShowLVGunData ();
 		myhash.Clear ();
 
 		// Gun 3 moves the strip to x = -1200.
-		myhash.Add("x" , (1 - selecetIndex) * 600);
+		myhash.Add("x" , (1 - selectIndex) * 600);
 		myhash.Add("time" , 0.5f);
 		iTween.moveTo (guns, myhash);
 	}
@@ -874,17 +874,17 @@ public class UIManager : MonoBehaviour {
 		lvupMoney.text = "$"+ gunLupP[currentGun-1,gunLevel];
 		}
 
-		SpriteLVDam.width = 22 * (int)gunDamStar[selecetIndex-1,gunLevel];
-		SpriteLVFd.width = 22 * (int)gunFDStar[selecetIndex-1,gunLevel];
-		SpriteLVAm.width = 22 * (int)gunAmStar[selecetIndex-1,gunLevel];
-		SpriteLVRt.width = 22 * (int)gunRTStar[selecetIndex-1,gunLevel];
+		SpriteLVDam.width = 22 * (int)gunDamStar[selectIndex-1,gunLevel];
+		SpriteLVFd.width = 22 * (int)gunFDStar[selectIndex-1,gunLevel];
+		SpriteLVAm.width = 22 * (int)gunAmStar[selectIndex-1,gunLevel];
+		SpriteLVRt.width = 22 * (int)gunRTStar[selectIndex-1,gunLevel];
 	}
 
 	public void UpGrade(){
 		// Upgrading needs the gun to be owned, checked through its lock key; as in initGuns, the
 		// first two guns are owned when their key is missing.
-		if (PlayerPrefs.GetInt("lock" + selecetIndex , selecetIndex < 3 ? 1 : 0) == 0) {
-			Debug.Log("lock" + selecetIndex);
+		if (PlayerPrefs.GetInt("lock" + selectIndex , selectIndex < 3 ? 1 : 0) == 0) {
+			Debug.Log("lock" + selectIndex);
 			return;
 		}
 		

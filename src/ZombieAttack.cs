@@ -10,13 +10,13 @@ public class ZombieAttack : MonoBehaviour {
 	
 	public bool isActive =false;
 	
-	Animation a1;
+	Animation zombieAnim;
 	public string attackname;
 
 	// Use this for initialization
 	void Start () {
 		
-		a1 = gameObject.GetComponentInChildren<Animation>();
+		zombieAnim = gameObject.GetComponentInChildren<Animation>();
 		
 		isActive = true;
 
@@ -37,7 +37,7 @@ public class ZombieAttack : MonoBehaviour {
 				audio.PlayOneShot(attackSound);
 			}
 			
-			a1.Stop();
+			zombieAnim.Stop();
 			if(gameObject.GetComponent<ZombieDamageReceiver>().iscrawling){
 				
 				attackname = "fallattack";
@@ -50,19 +50,19 @@ public class ZombieAttack : MonoBehaviour {
 			if(gameObject.GetComponent<ZombieDamageReceiver>().iscrawling){
 				
 			   // The crawling attack plays at half speed, so its duration is doubled.
-			   attackTime = a1[attackname].length*2;
+			   attackTime = zombieAnim[attackname].length*2;
 				nextAttackTime = Time.time + attackTime;
-				a1[attackname].speed = 0.5f;
-				a1.CrossFade(attackname);
+				zombieAnim[attackname].speed = 0.5f;
+				zombieAnim.CrossFade(attackname);
 				
 				// Damage lands just before the clip's midpoint, e.g. at 0.9s for a 2s clip.
 				Invoke("diaoxue",attackTime/2-0.1f); 
 				
 			}else{
 				
-				attackTime = a1[attackname].length;
+				attackTime = zombieAnim[attackname].length;
 				nextAttackTime = Time.time + attackTime;
-				a1.CrossFade(attackname);
+				zombieAnim.CrossFade(attackname);
 				
 				Invoke("diaoxue",attackTime/2-0.1f);
 			}

@@ -249,7 +249,7 @@ public class ZombieDamageReceiver : MonoBehaviour {
 			break;
 			
 			case 2:
-			playerstate.self.AddPaient();
+			playerstate.self.AddPatient();
 			break;
 			
 			case 3:

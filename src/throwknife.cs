@@ -6,13 +6,13 @@ public class throwknife : MonoBehaviour {
 	 
 	
 	public Rigidbody knife;
-	private Vector3 direction1;
+	private Vector3 direction;
 	public Transform player;
 	
 	private float t;
 	private float distance;
 	 
-	private Vector3 rantarget;
+	private Vector3 target;
 	
 	private Animation zombieAnim;
 	
@@ -57,17 +57,17 @@ public class throwknife : MonoBehaviour {
 	
 	void getknife () {
 		
-		rantarget = player.position;
-		direction1 = rantarget-knifepoint.position;
+		target = player.position;
+		direction = target-knifepoint.position;
 		 
-		Quaternion rotation = Quaternion.LookRotation(direction1);
-		Rigidbody clones = (Rigidbody)Instantiate(knife,knifepoint.position,rotation);
+		Quaternion rotation = Quaternion.LookRotation(direction);
+		Rigidbody clone = (Rigidbody)Instantiate(knife,knifepoint.position,rotation);
 		// Velocity is 30% of the offset per second, so the knife covers the straight-line distance
 		// in about 3.3s, before gravity.
-		clones.velocity = new Vector3(direction1.x*0.3f,direction1.y*0.3f,direction1.z*0.3f);
+		clone.velocity = new Vector3(direction.x*0.3f,direction.y*0.3f,direction.z*0.3f);
 		
 		// The clone keeps the prefab's active state, so it is switched on here.
-		clones.gameObject.SetActive(true);
+		clone.gameObject.SetActive(true);
 	}
 	
 	void SetTarget () {

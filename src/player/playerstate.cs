@@ -41,7 +41,7 @@ public class playerstate : MonoBehaviour {
 		killedNurse++;
 	}
 
-	public void AddPaient () {
+	public void AddPatient () {
 		killedPatient++;
 	}
 
